@@ -1,0 +1,15 @@
+using Microsoft.Practices.RecipeFramework;
+
+namespace ASMXGuidancePackageInstaller
+{
+    [System.ComponentModel.ToolboxItem(false)]
+    public class InstallerClass : Microsoft.Practices.RecipeFramework.ManifestInstaller
+    {
+
+        public InstallerClass()
+            : base()
+        {
+
+        }
+    }
+}
