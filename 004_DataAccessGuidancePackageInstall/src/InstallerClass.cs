@@ -6,6 +6,7 @@ namespace DataAccessGuidancePackageInstaller
     /// <summary>
     /// Class that implements Data Access Guidance Package Installer
     /// </summary>
+    [RunInstaller(true)]
     [ToolboxItem(false)]
     public class InstallerClass : ManifestInstaller
     {
