@@ -1,22 +1,88 @@
 // Does the recipe host's part for the wizard pages: creates the wizard, seeds the arguments that
 // the recipe or earlier pages would give, adds the real pages, shows them and prints the arguments.
 using System;
+using System.Collections;
+using System.Linq;
+using System.Windows.Forms;
+using EnvDTE;
+using Microsoft.Practices.ServiceFactory.Asmx.CustomPages;
+using Microsoft.Practices.WizardFramework;
 
 namespace Example
 {
     internal static class Program
     {
-        private const string Modes = "Modes: (none yet)";
+        private const string Modes = "Modes: asmx-solution | message-type | translator <type> <type> | service-implementation";
 
         [STAThread]
         private static int Main(string[] args)
         {
+            Application.EnableVisualStyles();
+            WizardForm wizard = new WizardForm();
             switch (args.Length > 0 ? args[0] : "")
             {
+                case "asmx-solution":
+                    wizard.AddPage(new ASMXSolutionPropertiesPage(wizard));
+                    break;
+                case "message-type":
+                    wizard.AddPage(new ASMXMessageTypePropertiesPage(wizard));
+                    wizard.SetValue("MessageTypesProject", NewProject("Contoso.MessageTypes", "OrderRequest.cs", "OrderResponse.cs", "Customer.cs"));
+                    break;
+                case "translator":
+                    wizard.AddPage(new GenerateServiceContractTranslatorMappingsPage(wizard));
+                    wizard.SetValue("FirstType", Type.GetType(args[1], true));
+                    wizard.SetValue("SecondType", Type.GetType(args[2], true));
+                    break;
+                case "service-implementation":
+                    DTE dte = new DTE();
+                    dte.Solution.Projects.AddRange(new[] {
+                        NewProject("Contoso.ServiceImplementation", "OrderService.cs"),
+                        NewProject("Contoso.ServiceImplementation.Legacy"),
+                        NewProject("Contoso.DataContracts"),
+                        NewProject("Contoso.DataContracts.V2"),
+                        NewProject("Contoso.Host") });
+                    dte.Solution.Projects[0].Globals["IsServiceImplementationProject"] = "true";
+                    dte.Solution.Projects[1].Globals["IsServiceImplementationProject"] = "true";
+                    dte.Solution.Projects[2].Globals["IsDataContractsProject"] = "true";
+                    dte.Solution.Projects[3].Globals["IsDataContractsProject"] = "true";
+                    dte.Solution.Projects[4].Globals["IsServiceImplementationProject"] = "false";
+                    wizard.AddService(typeof(DTE), dte);
+                    wizard.AddPage(new GenerateServiceImplementationFromInterfacePage(wizard));
+                    break;
                 default:
                     Console.WriteLine(Modes);
                     return 1;
             }
+            if (wizard.ShowDialog() != DialogResult.OK)
+            {
+                Console.WriteLine("Cancelled.");
+                return 1;
+            }
+            foreach (DictionaryEntry argument in wizard.Arguments)
+            {
+                Console.WriteLine(argument.Key + " = " + Show(argument.Value));
+            }
+            return 0;
+        }
+
+        private static Project NewProject(string name, params string[] items)
+        {
+            Project project = new Project { Name = name };
+            project.ProjectItems.AddRange(items.Select(item => new ProjectItem { Name = item }));
+            return project;
+        }
+
+        private static string Show(object value)
+        {
+            if (value is Project)
+            {
+                return ((Project)value).Name;
+            }
+            if (value is IEnumerable && !(value is string))
+            {
+                return "[" + string.Join(", ", ((IEnumerable)value).Cast<object>()) + "]";
+            }
+            return Convert.ToString(value);
         }
     }
 }

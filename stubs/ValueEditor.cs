@@ -91,7 +91,7 @@ namespace Microsoft.Practices.WizardFramework
 
         PropertyDescriptor ITypeDescriptorContext.PropertyDescriptor
         {
-            get { return TypeDescriptor.GetProperties(this)["Value"]; }
+            get { return null; }
         }
 
         void ITypeDescriptorContext.OnComponentChanged()

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
@@ -13,6 +14,7 @@ namespace Microsoft.Practices.WizardFramework
     public class WizardForm : Form, IDictionaryService
     {
         private readonly Hashtable arguments = new Hashtable();
+        private readonly HashSet<object> syncing = new HashSet<object>();
         private readonly List<CustomWizardPage> pages = new List<CustomWizardPage>();
         private readonly ServiceContainer services = new ServiceContainer();
         private readonly PageContainer container;
@@ -38,6 +40,12 @@ namespace Microsoft.Practices.WizardFramework
             next.Click += delegate { ShowPage(current + 1); };
             finish.Click += delegate { DialogResult = DialogResult.OK; Close(); };
             CancelButton = cancel;
+        }
+
+        /// <summary>The recipe arguments, by name.</summary>
+        public IDictionary Arguments
+        {
+            get { return arguments; }
         }
 
         /// <summary>Adds a service, replacing the wizard's own of that type.</summary>
@@ -111,15 +119,24 @@ namespace Microsoft.Practices.WizardFramework
         public void SetValue(object key, object value)
         {
             arguments[key] = value;
+            // A page that sets the argument again while its property is being set (a text box
+            // given null reads back "") is not set again.
+            if (!syncing.Add(key))
+            {
+                return;
+            }
             foreach (CustomWizardPage page in pages)
             {
-                PropertyDescriptor property = TypeDescriptor.GetProperties(page)[(string)key];
-                if (property != null && property.Attributes[typeof(CustomWizardPage.RecipeArgumentAttribute)] != null
+                // Reflection, not TypeDescriptor: TypeDescriptor keeps its cache in a sited
+                // component's IDictionaryService, which here holds the arguments.
+                PropertyInfo property = page.GetType().GetProperty(key as string ?? "");
+                if (property != null && property.IsDefined(typeof(CustomWizardPage.RecipeArgumentAttribute), true)
                     && !Equals(property.GetValue(page), value))
                 {
                     property.SetValue(page, value);
                 }
             }
+            syncing.Remove(key);
             UpdateButtons();
         }
 
