@@ -2,17 +2,21 @@
 // the recipe or earlier pages would give, adds the real pages, shows them and prints the arguments.
 using System;
 using System.Collections;
+using System.Configuration;
 using System.Linq;
 using System.Windows.Forms;
 using EnvDTE;
 using Microsoft.Practices.ServiceFactory.Asmx.CustomPages;
+using Microsoft.Practices.ServiceFactory.DataAccess.CodeGeneration.ObjectModel;
+using Microsoft.Practices.ServiceFactory.DataAccess.CustomPages;
+using Microsoft.Practices.ServiceFactory.SchemaDiscovery.ObjectModel.Base;
 using Microsoft.Practices.WizardFramework;
 
 namespace Example
 {
     internal static class Program
     {
-        private const string Modes = "Modes: asmx-solution | message-type | translator <type> <type> | service-implementation";
+        private const string Modes = "Modes: asmx-solution | message-type | translator <type> <type> | service-implementation | data-access";
 
         [STAThread]
         private static int Main(string[] args)
@@ -49,6 +53,11 @@ namespace Example
                     wizard.AddService(typeof(DTE), dte);
                     wizard.AddPage(new GenerateServiceImplementationFromInterfacePage(wizard));
                     break;
+                case "data-access":
+                    wizard.SetValue("ConnectionSettings", ConfigurationManager.ConnectionStrings["SampleDatabase"]);
+                    wizard.AddPage(new EntitiesTablesSelectorCP(wizard));
+                    wizard.AddPage(new EntitiesSelectorCP(wizard));
+                    break;
                 default:
                     Console.WriteLine(Modes);
                     return 1;
@@ -74,13 +83,24 @@ namespace Example
 
         private static string Show(object value)
         {
+            if (value is Entity)
+            {
+                Entity entity = (Entity)value;
+                return Environment.NewLine + "  " + entity.Name + " (table " + entity.TableName + ")" + string.Concat(entity.Properties.Select(property =>
+                    Environment.NewLine + "    " + property.Name + " (column " + property.ColumnName + ", " + property.Type +
+                    (property.IsNullable ? ", nullable" : "") + (property.IsPrimaryKey ? ", key" : "") + ")"));
+            }
             if (value is Project)
             {
                 return ((Project)value).Name;
             }
+            if (value is Table)
+            {
+                return ((Table)value).FullName;
+            }
             if (value is IEnumerable && !(value is string))
             {
-                return "[" + string.Join(", ", ((IEnumerable)value).Cast<object>()) + "]";
+                return "[" + string.Join(", ", ((IEnumerable)value).Cast<object>().Select(Show)) + "]";
             }
             return Convert.ToString(value);
         }

@@ -9,6 +9,7 @@ using Microsoft.Practices.ServiceFactory.DataAccess.CodeGeneration.ObjectModel;
 using Microsoft.Practices.ServiceFactory.DataAccess.CustomPages.UI;
 
 using Microsoft.Practices.ServiceFactory.SchemaDiscovery.ObjectModel.Base;
+using View = Microsoft.Practices.ServiceFactory.SchemaDiscovery.ObjectModel.Base.View;
 using Microsoft.Practices.RecipeFramework.Extensions.CommonHelpers;
 
 

@@ -1,0 +1,84 @@
+namespace Microsoft.Practices.ServiceFactory.SchemaDiscovery
+{
+    using System.Collections.Generic;
+    using System.Configuration;
+    using Microsoft.Practices.ServiceFactory.SchemaDiscovery.ObjectModel.Base;
+    using Npgsql;
+
+    /// <summary>
+    /// Reads the schema of a PostgreSQL database: the tables and views of its own schemas.
+    /// </summary>
+    public class SchemaDiscoverer
+    {
+        private const string TablesQuery =
+            "SELECT table_schema, table_name FROM information_schema.tables " +
+            "WHERE table_type = @type AND table_schema NOT IN ('pg_catalog', 'information_schema') " +
+            "ORDER BY table_schema, table_name";
+
+        private const string ColumnsQuery =
+            "SELECT c.column_name, c.udt_name, c.is_nullable = 'YES', EXISTS (" +
+            "SELECT 1 FROM information_schema.table_constraints tc " +
+            "JOIN information_schema.key_column_usage k ON k.constraint_schema = tc.constraint_schema AND k.constraint_name = tc.constraint_name " +
+            "WHERE tc.constraint_type = 'PRIMARY KEY' AND tc.table_schema = c.table_schema AND tc.table_name = c.table_name AND k.column_name = c.column_name) " +
+            "FROM information_schema.columns c WHERE c.table_schema = @schema AND c.table_name = @table ORDER BY c.ordinal_position";
+
+        private readonly string connectionString;
+
+        public SchemaDiscoverer(ConnectionStringSettings settings)
+        {
+            this.connectionString = settings.ConnectionString;
+        }
+
+        public List<Table> GetTables()
+        {
+            return this.Discover<Table>("BASE TABLE");
+        }
+
+        public List<View> GetViews()
+        {
+            return this.Discover<View>("VIEW");
+        }
+
+        private List<T> Discover<T>(string tableType) where T : Table, new()
+        {
+            List<T> tables = new List<T>();
+            using (NpgsqlConnection connection = new NpgsqlConnection(this.connectionString))
+            {
+                connection.Open();
+                using (NpgsqlCommand command = new NpgsqlCommand(TablesQuery, connection))
+                {
+                    command.Parameters.AddWithValue("type", tableType);
+                    using (NpgsqlDataReader reader = command.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            tables.Add(new T { Schema = reader.GetString(0), Name = reader.GetString(1) });
+                        }
+                    }
+                }
+                foreach (T table in tables)
+                {
+                    using (NpgsqlCommand command = new NpgsqlCommand(ColumnsQuery, connection))
+                    {
+                        command.Parameters.AddWithValue("schema", table.Schema);
+                        command.Parameters.AddWithValue("table", table.Name);
+                        using (NpgsqlDataReader reader = command.ExecuteReader())
+                        {
+                            while (reader.Read())
+                            {
+                                table.Columns.Add(new Column
+                                {
+                                    Name = reader.GetString(0),
+                                    DbDataType = new DbDataType(reader.GetString(1)),
+                                    IsNullable = reader.GetBoolean(2),
+                                    IsPrimaryKey = reader.GetBoolean(3)
+                                });
+                            }
+                        }
+                    }
+                }
+            }
+            return tables;
+        }
+    }
+}
