@@ -8,6 +8,8 @@ using System.Windows.Forms;
 using EnvDTE;
 using Microsoft.Practices.ServiceFactory.Asmx.CustomPages;
 using Microsoft.Practices.ServiceFactory.DataAccess.CodeGeneration.ObjectModel;
+using Microsoft.Practices.ServiceFactory.DataAccess.CodeGeneration.ObjectModel.Mappings.Enums;
+using Microsoft.Practices.ServiceFactory.DataAccess.CodeGeneration.ObjectModel.Mappings.Helper;
 using Microsoft.Practices.ServiceFactory.DataAccess.CustomPages;
 using Microsoft.Practices.ServiceFactory.SchemaDiscovery.ObjectModel.Base;
 using Microsoft.Practices.WizardFramework;
@@ -71,7 +73,31 @@ namespace Example
             {
                 Console.WriteLine(argument.Key + " = " + Show(argument.Value));
             }
+            ArrayList entities = wizard.GetValue("Entities") as ArrayList;
+            if (entities != null && entities.Count > 0)
+            {
+                MapOperations((ConnectionStringSettings)wizard.GetValue("ConnectionSettings"), (Entity)entities[0]);
+            }
             return 0;
+        }
+
+        /// <summary>
+        /// Maps an insert and a get-all operation of the entity, as the package's operations page would.
+        /// </summary>
+        private static void MapOperations(ConnectionStringSettings settings, Entity entity)
+        {
+            new InputMappingFormCP(settings, entity, OperationType.InsertOne).ShowDialog();
+            new OutputMappingFormCP(settings, entity, OperationType.GetAll).ShowDialog();
+            foreach (EntityStoredProcedureMapping mapping in entity.StoredProcedureMappings)
+            {
+                Console.WriteLine(entity.Name + "." + mapping.OperationName + " (" + mapping.OperationType + ") = " + mapping.Procedure +
+                    (mapping.ProcedureHasInputParameters ? ", with input parameters" : "") +
+                    ": " + string.Join(", ", mapping.ParameterMappings.Select(parameter => parameter + " " + parameter.ParameterInstance.Direction)));
+                if (mapping.Identity != null)
+                {
+                    Console.WriteLine("  identity " + mapping.Identity.Name + ": " + string.Join(", ", mapping.Identity.ParameterMappings));
+                }
+            }
         }
 
         private static Project NewProject(string name, params string[] items)

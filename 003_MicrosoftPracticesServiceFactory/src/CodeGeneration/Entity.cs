@@ -1,6 +1,7 @@
 namespace Microsoft.Practices.ServiceFactory.DataAccess.CodeGeneration.ObjectModel
 {
     using System.Collections.Generic;
+    using Microsoft.Practices.ServiceFactory.DataAccess.CodeGeneration.ObjectModel.Mappings.Helper;
     using Microsoft.Practices.ServiceFactory.SchemaDiscovery.ObjectModel.Base;
 
     /// <summary>
@@ -9,6 +10,7 @@ namespace Microsoft.Practices.ServiceFactory.DataAccess.CodeGeneration.ObjectMod
     public class Entity
     {
         private readonly List<Property> properties = new List<Property>();
+        private readonly List<EntityStoredProcedureMapping> storedProcedureMappings = new List<EntityStoredProcedureMapping>();
 
         public string Name { get; set; }
         public string TableName { get; set; }
@@ -16,6 +18,11 @@ namespace Microsoft.Practices.ServiceFactory.DataAccess.CodeGeneration.ObjectMod
         public List<Property> Properties
         {
             get { return this.properties; }
+        }
+
+        public List<EntityStoredProcedureMapping> StoredProcedureMappings
+        {
+            get { return this.storedProcedureMappings; }
         }
     }
 }

@@ -72,6 +72,17 @@ namespace Microsoft.Practices.ServiceFactory.SchemaDiscovery.ObjectModel.Base
     }
 
     /// <summary>
+    /// A function or procedure of the database.
+    /// </summary>
+    public class StoredProcedure
+    {
+        /// <summary>The procedure's object identifier in the database's catalog.</summary>
+        internal uint Oid { get; set; }
+
+        public string Name { get; set; }
+    }
+
+    /// <summary>
     /// A parameter of a stored procedure, or a column of its result set (ReturnValue).
     /// </summary>
     public class Parameter

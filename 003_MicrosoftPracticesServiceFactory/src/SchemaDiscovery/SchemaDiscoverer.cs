@@ -2,11 +2,13 @@ namespace Microsoft.Practices.ServiceFactory.SchemaDiscovery
 {
     using System.Collections.Generic;
     using System.Configuration;
+    using System.Data;
     using Microsoft.Practices.ServiceFactory.SchemaDiscovery.ObjectModel.Base;
     using Npgsql;
 
     /// <summary>
-    /// Reads the schema of a PostgreSQL database: the tables and views of its own schemas.
+    /// Reads the schema of a PostgreSQL database: the tables, views, functions and procedures
+    /// of its own schemas.
     /// </summary>
     public class SchemaDiscoverer
     {
@@ -21,6 +23,16 @@ namespace Microsoft.Practices.ServiceFactory.SchemaDiscovery
             "JOIN information_schema.key_column_usage k ON k.constraint_schema = tc.constraint_schema AND k.constraint_name = tc.constraint_name " +
             "WHERE tc.constraint_type = 'PRIMARY KEY' AND tc.table_schema = c.table_schema AND tc.table_name = c.table_name AND k.column_name = c.column_name) " +
             "FROM information_schema.columns c WHERE c.table_schema = @schema AND c.table_name = @table ORDER BY c.ordinal_position";
+
+        private const string ProceduresQuery =
+            "SELECT p.oid, p.proname FROM pg_proc p JOIN pg_namespace n ON n.oid = p.pronamespace " +
+            "WHERE p.prokind IN ('f', 'p') AND n.nspname NOT IN ('pg_catalog', 'information_schema') AND n.nspname NOT LIKE 'pg\\_%' " +
+            "ORDER BY n.nspname, p.proname";
+
+        private const string ParametersQuery =
+            "SELECT coalesce(a.name, '$' || a.n), a.mode, t.typname FROM pg_proc p, " +
+            "unnest(coalesce(p.proallargtypes, p.proargtypes::oid[]), coalesce(p.proargmodes, array_fill('i'::\"char\", ARRAY[p.pronargs])), p.proargnames) " +
+            "WITH ORDINALITY AS a(type, mode, name, n) JOIN pg_type t ON t.oid = a.type WHERE p.oid = @oid ORDER BY a.n";
 
         private readonly string connectionString;
 
@@ -38,6 +50,58 @@ namespace Microsoft.Practices.ServiceFactory.SchemaDiscovery
         {
             return this.Discover<View>("VIEW");
         }
+
+        public List<StoredProcedure> GetStoredProcedures()
+        {
+            List<StoredProcedure> procedures = new List<StoredProcedure>();
+            using (NpgsqlConnection connection = new NpgsqlConnection(this.connectionString))
+            using (NpgsqlCommand command = new NpgsqlCommand(ProceduresQuery, connection))
+            {
+                connection.Open();
+                using (NpgsqlDataReader reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        procedures.Add(new StoredProcedure { Oid = (uint)reader.GetValue(0), Name = reader.GetString(1) });
+                    }
+                }
+            }
+            return procedures;
+        }
+
+        /// <summary>
+        /// The procedure's parameters: IN (and VARIADIC) ones are Input, OUT ones Output, INOUT
+        /// ones InputOutput, and the columns of a RETURNS TABLE are ReturnValue.
+        /// </summary>
+        public List<Parameter> GetParameters(StoredProcedure procedure)
+        {
+            List<Parameter> parameters = new List<Parameter>();
+            using (NpgsqlConnection connection = new NpgsqlConnection(this.connectionString))
+            using (NpgsqlCommand command = new NpgsqlCommand(ParametersQuery, connection))
+            {
+                connection.Open();
+                command.Parameters.AddWithValue("oid", NpgsqlTypes.NpgsqlDbType.Oid, procedure.Oid);
+                using (NpgsqlDataReader reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        parameters.Add(new Parameter
+                        {
+                            Name = reader.GetString(0),
+                            Direction = Directions[reader.GetChar(1)],
+                            DbDataType = new DbDataType(reader.GetString(2))
+                        });
+                    }
+                }
+            }
+            return parameters;
+        }
+
+        private static readonly Dictionary<char, ParameterDirection> Directions = new Dictionary<char, ParameterDirection>
+        {
+            { 'i', ParameterDirection.Input }, { 'v', ParameterDirection.Input }, { 'o', ParameterDirection.Output },
+            { 'b', ParameterDirection.InputOutput }, { 't', ParameterDirection.ReturnValue }
+        };
 
         private List<T> Discover<T>(string tableType) where T : Table, new()
         {
