@@ -23,9 +23,14 @@ namespace Example
         [STAThread]
         private static int Main(string[] args)
         {
+            if (args.Length == 0)
+            {
+                Console.WriteLine(Modes);
+                return 1;
+            }
             Application.EnableVisualStyles();
             WizardForm wizard = new WizardForm();
-            switch (args.Length > 0 ? args[0] : "")
+            switch (args[0])
             {
                 case "asmx-solution":
                     wizard.AddPage(new ASMXSolutionPropertiesPage(wizard));
