@@ -1,10 +1,12 @@
 namespace Microsoft.Practices.ServiceFactory.SchemaDiscovery
 {
+    using System;
     using System.Collections.Generic;
     using System.Configuration;
     using System.Data;
     using Microsoft.Practices.ServiceFactory.SchemaDiscovery.ObjectModel.Base;
     using Npgsql;
+    using NpgsqlTypes;
 
     /// <summary>
     /// Reads the schema of a PostgreSQL database: the tables, views, functions and procedures
@@ -54,18 +56,8 @@ namespace Microsoft.Practices.ServiceFactory.SchemaDiscovery
         public List<StoredProcedure> GetStoredProcedures()
         {
             List<StoredProcedure> procedures = new List<StoredProcedure>();
-            using (NpgsqlConnection connection = new NpgsqlConnection(this.connectionString))
-            using (NpgsqlCommand command = new NpgsqlCommand(ProceduresQuery, connection))
-            {
-                connection.Open();
-                using (NpgsqlDataReader reader = command.ExecuteReader())
-                {
-                    while (reader.Read())
-                    {
-                        procedures.Add(new StoredProcedure { Oid = (uint)reader.GetValue(0), Name = reader.GetString(1) });
-                    }
-                }
-            }
+            this.Read(ProceduresQuery, reader =>
+                procedures.Add(new StoredProcedure { Oid = (uint)reader.GetValue(0), Name = reader.GetString(1) }));
             return procedures;
         }
 
@@ -76,24 +68,13 @@ namespace Microsoft.Practices.ServiceFactory.SchemaDiscovery
         public List<Parameter> GetParameters(StoredProcedure procedure)
         {
             List<Parameter> parameters = new List<Parameter>();
-            using (NpgsqlConnection connection = new NpgsqlConnection(this.connectionString))
-            using (NpgsqlCommand command = new NpgsqlCommand(ParametersQuery, connection))
-            {
-                connection.Open();
-                command.Parameters.AddWithValue("oid", NpgsqlTypes.NpgsqlDbType.Oid, procedure.Oid);
-                using (NpgsqlDataReader reader = command.ExecuteReader())
+            this.Read(ParametersQuery, reader => parameters.Add(new Parameter
                 {
-                    while (reader.Read())
-                    {
-                        parameters.Add(new Parameter
-                        {
-                            Name = reader.GetString(0),
-                            Direction = Directions[reader.GetChar(1)],
-                            DbDataType = new DbDataType(reader.GetString(2))
-                        });
-                    }
-                }
-            }
+                    Name = reader.GetString(0),
+                    Direction = Directions[reader.GetChar(1)],
+                    DbDataType = new DbDataType(reader.GetString(2))
+                }),
+                new NpgsqlParameter("oid", NpgsqlDbType.Oid) { Value = procedure.Oid });
             return parameters;
         }
 
@@ -106,43 +87,40 @@ namespace Microsoft.Practices.ServiceFactory.SchemaDiscovery
         private List<T> Discover<T>(string tableType) where T : Table, new()
         {
             List<T> tables = new List<T>();
-            using (NpgsqlConnection connection = new NpgsqlConnection(this.connectionString))
+            this.Read(TablesQuery, reader => tables.Add(new T { Schema = reader.GetString(0), Name = reader.GetString(1) }),
+                new NpgsqlParameter("type", tableType));
+            foreach (T table in tables)
             {
+                this.Read(ColumnsQuery, reader => table.Columns.Add(new Column
+                    {
+                        Name = reader.GetString(0),
+                        DbDataType = new DbDataType(reader.GetString(1)),
+                        IsNullable = reader.GetBoolean(2),
+                        IsPrimaryKey = reader.GetBoolean(3)
+                    }),
+                    new NpgsqlParameter("schema", table.Schema), new NpgsqlParameter("table", table.Name));
+            }
+            return tables;
+        }
+
+        /// <summary>
+        /// Runs a query with its parameters and hands each row to readRow.
+        /// </summary>
+        private void Read(string query, Action<NpgsqlDataReader> readRow, params NpgsqlParameter[] parameters)
+        {
+            using (NpgsqlConnection connection = new NpgsqlConnection(this.connectionString))
+            using (NpgsqlCommand command = new NpgsqlCommand(query, connection))
+            {
+                command.Parameters.AddRange(parameters);
                 connection.Open();
-                using (NpgsqlCommand command = new NpgsqlCommand(TablesQuery, connection))
+                using (NpgsqlDataReader reader = command.ExecuteReader())
                 {
-                    command.Parameters.AddWithValue("type", tableType);
-                    using (NpgsqlDataReader reader = command.ExecuteReader())
+                    while (reader.Read())
                     {
-                        while (reader.Read())
-                        {
-                            tables.Add(new T { Schema = reader.GetString(0), Name = reader.GetString(1) });
-                        }
-                    }
-                }
-                foreach (T table in tables)
-                {
-                    using (NpgsqlCommand command = new NpgsqlCommand(ColumnsQuery, connection))
-                    {
-                        command.Parameters.AddWithValue("schema", table.Schema);
-                        command.Parameters.AddWithValue("table", table.Name);
-                        using (NpgsqlDataReader reader = command.ExecuteReader())
-                        {
-                            while (reader.Read())
-                            {
-                                table.Columns.Add(new Column
-                                {
-                                    Name = reader.GetString(0),
-                                    DbDataType = new DbDataType(reader.GetString(1)),
-                                    IsNullable = reader.GetBoolean(2),
-                                    IsPrimaryKey = reader.GetBoolean(3)
-                                });
-                            }
-                        }
+                        readRow(reader);
                     }
                 }
             }
-            return tables;
         }
     }
 }
