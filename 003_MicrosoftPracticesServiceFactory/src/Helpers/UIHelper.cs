@@ -4,6 +4,7 @@ namespace Microsoft.Practices.ServiceFactory.DataAccess.CustomPages.Helpers
     using System.Collections.Generic;
     using System.Configuration;
     using System.Data;
+    using System.Linq;
     using System.Windows.Forms;
     using Microsoft.Practices.ServiceFactory.DataAccess.CodeGeneration.ObjectModel.Mappings;
     using Microsoft.Practices.ServiceFactory.DataAccess.CodeGeneration.ObjectModel.Mappings.Helper;
@@ -57,12 +58,7 @@ namespace Microsoft.Practices.ServiceFactory.DataAccess.CustomPages.Helpers
         {
             foreach (Parameter parameter in parameters)
             {
-                bool mapped = false;
-                foreach (PropertyParameterMapping mapping in mappings.Items)
-                {
-                    mapped |= mapping.ParameterInstance.Name == parameter.Name;
-                }
-                if (!mapped)
+                if (!mappings.Items.Cast<PropertyParameterMapping>().Any(mapping => mapping.ParameterInstance.Name == parameter.Name))
                 {
                     list.Items.Add(parameter);
                 }
