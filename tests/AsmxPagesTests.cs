@@ -75,6 +75,10 @@ public class AsmxPagesTests
             box("textBoxNamespace").Text = "contoso orders";
             Assert.False(page.IsDataValid);
             box("textBoxNamespace").Text = "urn:contoso:orders";
+            box("textBoxResponseClassName").Text = "OrderRequest";
+            Assert.False(page.IsDataValid);
+            Ui.Find<CheckBox>(wizard, "checkBoxGenerateResponse").Checked = false;
+            Assert.True(page.IsDataValid);
             box("textBoxTypeName").Text = "";
             Assert.False(page.IsDataValid);
             Assert.Null(wizard.GetValue("MessageTypeName"));

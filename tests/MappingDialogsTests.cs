@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Data;
 using System.Linq;
 using System.Reflection;
@@ -129,6 +130,32 @@ public class MappingDialogsTests
             Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
             Assert.Single(customers.StoredProcedureMappings);
         }
+    }
+
+    [Fact]
+    public void InputDialogOpensWithAMessageWhenTheProceduresCannotBeRead()
+    {
+        ConnectionStringSettings missing = new ConnectionStringSettings("Missing",
+            "Host=localhost;Database=no_such_database;Username=guidance;Password=guidance");
+        string shown = null;
+        using (Timer closeMessage = new Timer { Interval = 100 })
+        {
+            closeMessage.Tick += (sender, e) =>
+            {
+                Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Text == "Error");
+                if (message != null)
+                {
+                    shown = message.Text;
+                    message.Close();
+                }
+            };
+            closeMessage.Start();
+            using (InputMappingFormCP dialog = Show(new InputMappingFormCP(missing, Customers(), OperationType.InsertOne)))
+            {
+                Assert.Empty(Field<ComboBox>(dialog, "cmbStoredProcedures").Items);
+            }
+        }
+        Assert.Equal("Error", shown);
     }
 
     [Fact]

@@ -137,7 +137,7 @@ namespace Microsoft.Practices.ServiceFactory.Asmx.CustomPages
                     errorProviderRequestClassName.Clear();
                 }
 
-                if (!string.IsNullOrEmpty(this.textBoxResponseClassName.Text) &&
+                if (this.checkBoxGenerateResponse.Checked && !string.IsNullOrEmpty(this.textBoxResponseClassName.Text) &&
                     (!CodeGenerator.IsValidLanguageIndependentIdentifier(this.textBoxResponseClassName.Text) 
                         || !this.canOverwriteResponse.IsValid(sp, this.textBoxResponseClassName.Text) ||
                         !this.isValidFileName.IsValid(this.textBoxResponseClassName.Text)))

@@ -138,13 +138,13 @@ namespace Microsoft.Practices.ServiceFactory.DataAccess.CustomPages
 
             //Load SP information
             cmbStoredProcedures.Items.Clear();
-            // Procedures are loaded once per dialog, and the combo is filled only from this list.
-            List<StoredProcedure> list = UIHelper.GetStoredProcedures(connectionSettings); 
-
-            // The exception is swallowed, so the cursor reset below still runs after a failure.
+            // A failure to read or list the procedures shows a message, the combo stays empty and the
+            // cursor reset below still runs.
             Cursor.Current = Cursors.WaitCursor;
             try
             {
+                // Procedures are loaded once per dialog, and the combo is filled only from this list.
+                List<StoredProcedure> list = UIHelper.GetStoredProcedures(connectionSettings);
                 UIHelper.FillStoredProceduresCombo(cmbStoredProcedures, list);
             }
             catch
