@@ -1,7 +1,6 @@
 namespace Microsoft.Practices.ServiceFactory.Asmx.CustomPages
 {
     using System;
-    using System.Collections.Generic;
     using System.Windows.Forms;
     using System.Windows.Forms.Design;
     using Microsoft.Practices.SoftwareFactories.ServiceFactory.CommonHelpers;
@@ -119,7 +118,7 @@ namespace Microsoft.Practices.ServiceFactory.Asmx.CustomPages
                 throw new ArgumentNullException("firstTypeListNames");
             }
 
-            this.firstProperties.Items.AddRange(((List<PublicPropertyListItem>)firstTypeListNames).ToArray());
+            this.firstProperties.Items.AddRange(firstTypeListNames.ToArray());
         }
 
         /// <summary>
@@ -133,7 +132,7 @@ namespace Microsoft.Practices.ServiceFactory.Asmx.CustomPages
                 throw new ArgumentNullException("secondTypeListNames");
             }
 
-            this.secondProperties.Items.AddRange(((List<PublicPropertyListItem>)secondTypeListNames).ToArray());
+            this.secondProperties.Items.AddRange(secondTypeListNames.ToArray());
         }
 
         /// <summary>
@@ -261,8 +260,7 @@ namespace Microsoft.Practices.ServiceFactory.Asmx.CustomPages
         /// </summary>
         void Initialize()
         {
-            IDictionaryService dictionaryService;
-            dictionaryService = (IDictionaryService)this.GetService(typeof(IDictionaryService));
+            IDictionaryService dictionaryService = (IDictionaryService)this.GetService(typeof(IDictionaryService));
 
             dictionaryService.SetValue(PropertyMappingsArgumentName, new MappedPropertyList());
 

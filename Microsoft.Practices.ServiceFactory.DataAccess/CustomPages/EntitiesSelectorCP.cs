@@ -282,7 +282,7 @@ namespace Microsoft.Practices.ServiceFactory.DataAccess.CustomPages
 
                                 if (!colFound && colNode.Checked)
                                 {
-                                    Property prop = CreateProperty((Column)colNode.Tag);
+                                    Property prop = CreateProperty(col);
                                     entityNode.Nodes.Add(new PropertyNode(prop));
                                     entity.Properties.Add(prop);
                                 }

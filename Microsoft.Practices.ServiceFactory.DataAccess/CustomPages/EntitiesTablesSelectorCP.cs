@@ -233,10 +233,8 @@ namespace Microsoft.Practices.ServiceFactory.DataAccess.CustomPages
 
         private bool IsAtLeastOneNodeChecked()
         {
-            TreeNode node;
-            foreach (TreeNode item in trvDatabase.Nodes[0].Nodes)
+            foreach (TreeNode node in trvDatabase.Nodes[0].Nodes)
             {
-                node = item;
                 if (node.Text == "Tables" || node.Text == "Views")
                 {
                     foreach (TreeNode tb in node.Nodes)
@@ -254,17 +252,15 @@ namespace Microsoft.Practices.ServiceFactory.DataAccess.CustomPages
         private ArrayList GetSelectedTables()
         {
             ArrayList list = new ArrayList();
-            TreeNode node;
-            foreach (TreeNode item in trvDatabase.Nodes[0].Nodes)
+            foreach (TreeNode node in trvDatabase.Nodes[0].Nodes)
             {
-                node = item;
                 if (node.Text == "Tables")
                 {
                     foreach (TreeNode tb in node.Nodes)
                     {
                         if (tb.Checked)
                         {
-                            list.Add((Table)tb.Tag);
+                            list.Add(tb.Tag);
                         }
                     }
                 }

@@ -372,15 +372,13 @@ namespace Microsoft.Practices.ServiceFactory.DataAccess.CustomPages
 
             // The casts hold because only btnAddMapping_Click and RefreshMappings add items, and
             // both add PropertyParameterMapping objects.
-            foreach (object item1 in lstMappings.Items)
+            foreach (Mappings.PropertyParameterMapping propertyMap in lstMappings.Items)
             {
-                Mappings.PropertyParameterMapping propertyMap = (Mappings.PropertyParameterMapping)item1;
                 map.ParameterMappings.Add(propertyMap);
             }
 
-            foreach (object item2 in lstPrimaryKeyMapping.Items)
+            foreach (Mappings.PropertyParameterMapping propertyMap in lstPrimaryKeyMapping.Items)
             {
-                Mappings.PropertyParameterMapping propertyMap = (Mappings.PropertyParameterMapping)item2;
                 map.ParameterMappings.Add(propertyMap);
             }
 

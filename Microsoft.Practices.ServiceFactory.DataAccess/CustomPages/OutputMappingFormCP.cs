@@ -129,7 +129,7 @@ namespace Microsoft.Practices.ServiceFactory.DataAccess.CustomPages
 			var configuredMapping = false;
 			lstInputParameters.Items.Clear();
 			var sp = (StoredProcedure)cmbStoredProcedures.SelectedItem;
-			var list = UIHelper.GetParameters(connectionSettings, (StoredProcedure)cmbStoredProcedures.SelectedItem, ParameterDirection.Input);
+			var list = UIHelper.GetParameters(connectionSettings, sp, ParameterDirection.Input);
 			UIHelper.FillParametersListBox(lstInputParameters, list);
 
 			if (operation == Operation.Edit)
@@ -210,8 +210,8 @@ namespace Microsoft.Practices.ServiceFactory.DataAccess.CustomPages
 			txtOperationName.Text = string.Empty;
 			// Edit mode locks the operation name and procedure, so the lookups keyed on them stay
 			// valid.
-			txtOperationName.Enabled = operation == Operation.Add ? true : false;
-			cmbStoredProcedures.Enabled = operation == Operation.Add ? true : false;
+			txtOperationName.Enabled = operation == Operation.Add;
+			cmbStoredProcedures.Enabled = operation == Operation.Add;
 			txtOperationName.Focus();
 		}
 
@@ -271,8 +271,7 @@ namespace Microsoft.Practices.ServiceFactory.DataAccess.CustomPages
 			// parameter name.
 			foreach (Parameter item in lstInputParameters.Items)
 			{
-				PropertyParameterMapping propertyParameterMapping = new PropertyParameterMapping(item.Name, ClonerHelper.CloneParameter(item));
-				identity.ParameterMappings.Add(propertyParameterMapping);
+				identity.ParameterMappings.Add(new PropertyParameterMapping(item.Name, ClonerHelper.CloneParameter(item)));
 			}
 
 			mapping.Identity = identity;
